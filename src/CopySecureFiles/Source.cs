@@ -24,7 +24,7 @@ namespace CopySecureFiles
 
         private static void CopySecureFiles(string root)
         {
-            DirectoryInfo rootDirectory = new DirectoryInfo(root);
+            DirectoryInfo rootDirectory = new DirectoryInfo(root.Replace('\\', Path.DirectorySeparatorChar));
             DirectoryInfo[] directories = rootDirectory.GetDirectories();
             foreach (DirectoryInfo directoryInfo in directories)
             {
