@@ -30,8 +30,7 @@ namespace CopySecureFiles
             {
                 if (directoryInfo.Name.EndsWith("_secure", System.StringComparison.InvariantCultureIgnoreCase))
                 {
-                    FileInfo[] files = directoryInfo.GetFiles();
-                    foreach (FileInfo fileInfo in files)
+                    foreach (FileInfo fileInfo in directoryInfo.GetFiles())
                     {
                         fileInfo.CopyTo(Path.Combine(directoryInfo.Parent.FullName, fileInfo.Name), true);
                     }
